@@ -1,0 +1,10 @@
+namespace GoogleMobileAds.Api {
+using System;
+
+/// <summary>
+/// Carries the failure message when an ad fails to load.
+/// </summary>
+public class AdFailedToLoadEventArgs : EventArgs {
+    public string Message {get; set;}
+}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using ZALVALIX;
+
+public class PlayerPrefsDemo : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using ZALVALIX;
+using PlayerPrefs = KR.PlayerPrefs;
+
+public class TroopUnlocker : MonoBehaviour
+{
+    [ReadOnly] public int level;
+    [ReadOnly] public int troopId;
+    public void LoadTroop(int level, int troopId)
+    {
+        this.level = level;
+        this.troopId = troopId;
+    }
+    /// <summary>
+    /// One key per level and troop pair, for example level 3, troop 7 gives "TroopUnlocked [3][7]".
+    /// </summary>
+    public static string GetKey(int level, int troopId)
+    {
+        var key = EaString.format("TroopUnlocked [{0}][{1}]", level, troopId);
+        return key;
+    }
+    public bool IsTroopUnlocked()
+    {
+        var key = GetKey(level, troopId);
+        return PlayerPrefs.GetBool(key);
+    }
+    public void FreeUnlockTroop()
+    {
+        // The unlock is saved only when the reward callback runs. Refresh then hides the unlocker
+        // on every card.
+        Monetization.ShowRewardVideo(() =>
+        {
+            var key = GetKey(level, troopId);
+            PlayerPrefs.SetBool(key, true);
+            Singleton<AgeOfWar.TroopManager>.instance.Refresh();
+            Debug.Log("Unlock: " + key);
+        });
+    }
+    public static void Reset(int level, int troopId)
+    {
+        PlayerPrefs.SetBool(GetKey(level, troopId), false);
+    }
+}
