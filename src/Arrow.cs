@@ -37,9 +37,9 @@ public class Arrow : MonoBehaviour {
         this.target = target;
 
         // Both colours follow the target's team, not the owner's.
-        var mat = target.troopData.team == GameConfig.Team.Player ? GameConfig.instance.renderData.playerMat : GameConfig.instance.renderData.enemyMat;
+        var mat = target.troopData.team == TroopData.Team.Player ? GameConfig.instance.renderData.playerMat : GameConfig.instance.renderData.enemyMat;
 
-        var arrowMat = target.troopData.team == GameConfig.Team.Player ? GameConfig.instance.renderData.playerArrowTrailMat : GameConfig.instance.renderData.enemyArrowTrailtMat;
+        var arrowMat = target.troopData.team == TroopData.Team.Player ? GameConfig.instance.renderData.playerArrowTrailMat : GameConfig.instance.renderData.enemyArrowTrailtMat;
 
         trailRenderer.material = arrowMat;
 

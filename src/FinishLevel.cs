@@ -1,6 +1,7 @@
 using System;
 using ZALVALIX;
 using UnityEngine;
+using PlayerPrefs = ZALVALIX.PlayerPrefs;
 
 public class FinishLevel : MonoBehaviour
 {

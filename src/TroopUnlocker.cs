@@ -1,6 +1,6 @@
 using UnityEngine;
 using ZALVALIX;
-using PlayerPrefs = KR.PlayerPrefs;
+using PlayerPrefs = ZALVALIX.PlayerPrefs;
 
 public class TroopUnlocker : MonoBehaviour
 {

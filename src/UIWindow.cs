@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UIWindow : MonoBehaviour
+{
+    public virtual void OnShow()
+    {
+    }
+
+    public virtual void OnClose()
+    {
+    }
+}
