@@ -32,7 +32,8 @@ namespace UnityEngine
         public static void Destroy(Object obj) { if (Alive(obj)) Engine.destroyQueue.Add(obj); }
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target) => Engine.Root((target as Component)?.gameObject ?? (GameObject)target).keep = true;
-        public static T FindObjectOfType<T>() where T : Object => Engine.Scene().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.Scene().SelectMany(g => g.components).OfType<T>().ToArray();
     }
 
     public sealed class GameObject : Object
