@@ -149,10 +149,12 @@ public class AdsManager : MonoBehaviour
 		// Copies every id and flag out of adsSettings, so it must be assigned in the Inspector, or
 		// Awake throws a NullReferenceException.
 		setAdsInfo(adsSettings);
+		if (instance == this) FetchAds();
 	}
 
     public void FetchAds() {
-
+        RequestInterstitial();
+        RequestRewardBasedVideo(RewardType.COINS);
     }
     
 	/// <summary>

@@ -63,6 +63,7 @@ public class Map : Singleton<Map>
     }
     void RefreshEraser()
     {
+        eraserRender.sprite = eraser ? ScriptableSingleton<GameConfig>.instance.renderData.eraser : ScriptableSingleton<GameConfig>.instance.renderData.paint;
     }
     public void ToggleEraser()
     {

@@ -96,11 +96,11 @@ public class TurnBase : Singleton<TurnBase>
         if (selected == null || selected.Health <= 0)
         {
             Debug.LogErrorFormat("PHASE END, TEAM {0} VICTORY!", controller.troopData.team);
-            List<TroopController> teamVictory = controller.troopData.team == TroopData.Team.Player ? enemies : player;
+            List<TroopController> teamVictory = controller.troopData.team == TroopData.Team.Player ? player : enemies;
             teamVictory.ForEach(t => t.Victory());
-            // teamVictory is the caller's own side, so the winner passed on is the opposite of its
-            // list: player maps to Player, enemies to Enemy.
-            FinishBattle(teamVictory == player ? TroopData.Team.Enemy : TroopData.Team.Player);
+            // teamVictory is the caller's own side, so the winner passed on follows its list: player
+            // maps to Player, enemies to Enemy.
+            FinishBattle(teamVictory == player ? TroopData.Team.Player : TroopData.Team.Enemy);
         }
 
         controller.SetTarget(selected);
@@ -108,9 +108,9 @@ public class TurnBase : Singleton<TurnBase>
 
     public void SpreadLightning(Mage mage, TroopController hit, float radius)
     {
-        // Unlike FindOpponent, this takes the mage's own team list, so lightning jumps between
-        // troops of the same side as the mage.
-        List<TroopController> opponents = mage.controller.troopData.team == TroopData.Team.Player ? player : enemies;
+        // Like FindOpponent, this takes the other team's list, so lightning jumps between the
+        // mage's opponents.
+        List<TroopController> opponents = mage.controller.troopData.team == TroopData.Team.Player ? enemies : player;
         TroopController closest = null;
 
         for (int i = 0; i < opponents.Count; i++)

@@ -173,7 +173,7 @@ public class UI : Singleton<UI>
 
     public void Home()
     {
-        
+        LoadScene("Menu");
     }
 
     public void FreeGold()
