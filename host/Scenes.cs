@@ -172,6 +172,7 @@ public static class Scenes
         template.costDisplayer = Label("Cost", card.transform);
         template.checkMask = Make("Check", card.transform, ui: true).AddComponent<Image>();
         var unlock = Click("UnlockButton", card.transform, null);
+        unlock.gameObject.SetActive(false);
         template.troopUnlocker = unlock.gameObject.AddComponent<TroopUnlocker>();
         unlock.onClick.AddListener(template.troopUnlocker.FreeUnlockTroop);
 

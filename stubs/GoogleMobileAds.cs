@@ -127,7 +127,9 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd
     {
-        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+        static RewardBasedVideoAd instance;
+
+        public static RewardBasedVideoAd Instance => instance ?? (instance = new RewardBasedVideoAd());
 
         bool loaded;
 
