@@ -97,7 +97,7 @@ public class BattleTests
         Player.Click("ClearButton");
         Assert.Empty(PlaceTroopData.instance.placedTroops);
         Assert.Empty(TurnBase.instance.player);
-        Assert.Empty(Object.FindObjectsOfType<TroopData>().Where(t => t.team == TroopData.Team.Player));
+        Assert.DoesNotContain(Object.FindObjectsOfType<TroopData>(), t => t.team == TroopData.Team.Player);
         Assert.Equal("GOLD: 500", Gold);
         Assert.Equal("Units: 0/6", Units);
     }
