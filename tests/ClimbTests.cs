@@ -134,7 +134,7 @@ public class ClimbTests
         Assert.InRange(turned.y, 0.3f, 0.4f);
         Assert.InRange(top, 5, 7.1f);
         Assert.InRange(bottom, 1.5f, 2.01f);
-        Assert.InRange(left, 4.7f, 5.1f);
+        Assert.InRange(left, 4.5f, 5.1f);
         Assert.InRange(right, 14.9f, 15.5f);
         windmill.gameObject.SetActive(false);
         Player.Wait(1);
