@@ -122,7 +122,7 @@ public class ClimbTests
         var force = GameObject.Find("ForcePlatform").transform;
         var mover = GameObject.Find("MovingPlatform").transform;
         float top = force.position.y, bottom = top, left = mover.position.x, right = left;
-        for (int i = 0; i < 120; i++)
+        for (int i = 0; i < 240; i++)
         {
             Player.Frames(1);
             top = Mathf.Max(top, force.position.y);
@@ -131,11 +131,11 @@ public class ClimbTests
             right = Mathf.Max(right, mover.position.x);
         }
         var turned = windmill.rotation * Vector3.right;
-        Assert.InRange(turned.y, 0.3f, 0.4f);
+        Assert.InRange(turned.y, 0.6f, 0.7f);
         Assert.InRange(top, 5, 7.1f);
         Assert.InRange(bottom, 1.5f, 2.01f);
         Assert.InRange(left, 4.5f, 5.1f);
-        Assert.InRange(right, 14.9f, 15.5f);
+        Assert.InRange(right, 24.9f, 25.5f);
         windmill.gameObject.SetActive(false);
         Player.Wait(1);
         Assert.Equal(turned, windmill.rotation * Vector3.right);
