@@ -56,9 +56,9 @@ public class SharedTests
         Assert.InRange(hit.GetComponent<AudioSource>().pitch, 0.9f, 1.1f);
         Player.Wait(0.5f);
         Assert.Null(hit.GetComponent<Light>());
-        var facing = hit.forward;
+        var facing = hit.rotation * Vector3.forward;
         Player.Wait(1);
-        Assert.Equal(-facing.z, hit.forward.z, 2);
+        Assert.Equal(-facing.z, (hit.rotation * Vector3.forward).z, 2);
     }
 
     [Fact]

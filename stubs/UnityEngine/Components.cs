@@ -54,16 +54,14 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute, loop;
-        public float pitch = 1, volume = 1;
-        public bool isPlaying { get; private set; }
+        public float pitch = 1;
 
         public void Play()
         {
-            isPlaying = true;
             if (!mute && clip != null) Debug.Log("sound: " + clip.name);
         }
 
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
 
         public void PlayOneShot(AudioClip oneShot)
         {

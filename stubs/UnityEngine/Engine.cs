@@ -111,7 +111,6 @@ namespace UnityEngine
         public static void Step(float frameTime = 1f / 60)
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = frameTime;
             Time.realtimeSinceStartup += frameTime;
             float dt = frameTime * Time.timeScale;
             Time.time += dt;

@@ -131,7 +131,6 @@ namespace UnityEngine
             Engine.Advance(c);
             return c;
         }
-        public void StopAllCoroutines() => routines.Clear();
         public static void print(object message) => Debug.Log(message);
     }
 

@@ -15,7 +15,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
@@ -24,7 +23,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = frameCount = 0;
+            deltaTime = time = realtimeSinceStartup = frameCount = 0;
             timeScale = 1;
         }
     }
@@ -54,7 +53,7 @@ namespace UnityEngine
         public static void LogException(Exception exception) => Console.WriteLine(exception);
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
@@ -113,8 +112,6 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => Get(key, "i:") is string v ? int.Parse(v) : defaultValue;
         public static void SetInt(string key, int value) => Set(key, "i:", value.ToString());
-        public static float GetFloat(string key, float defaultValue = 0) => Get(key, "f:") is string v ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-        public static void SetFloat(string key, float value) => Set(key, "f:", value.ToString("R", CultureInfo.InvariantCulture));
         public static string GetString(string key, string defaultValue = "") => Get(key, "s:") ?? defaultValue;
         public static void SetString(string key, string value) => Set(key, "s:", value);
         public static bool HasKey(string key) => Values.ContainsKey(key);
