@@ -1,5 +1,5 @@
-// The host's player: runs 60 frames a second of game time, carries out what the user does (click, tap,
-// drag, pinch, wait, quit) and prints the text screen.
+// The host's player: runs 60 frames a second of game time, carries out what the user does (click, move,
+// tap, drag, pinch, wait, quit) and prints the text screen.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -33,13 +33,21 @@ public static class Player
 
     public static void Wait(float seconds) => Frames(Mathf.RoundToInt(seconds / Frame));
 
-    /// <summary>Presses the button on the active object of that name; nothing if it is hidden or not
+    /// <summary>Presses the button on the active object of that name or path; nothing if it is hidden or not
     /// interactable.</summary>
     public static void Click(string name)
     {
         var button = GameObject.Find(name)?.GetComponent<Button>();
         if (button != null && button.enabled && button.interactable) button.onClick.Invoke();
         else Console.WriteLine("cannot click " + name);
+        Frames(2);
+    }
+
+    /// <summary>Climb: puts the man's pot at x,y with no speed, in place of the climb that src/ has no
+    /// code for; the physics does the rest.</summary>
+    public static void Move(float x, float y)
+    {
+        Object.FindObjectOfType<ZennorexTools.Num.GameMan>()?.Reset(new Vector2(x, y));
         Frames(2);
     }
 
@@ -82,7 +90,7 @@ public static class Player
     static TouchPhase Phase(int i, int steps) => i == 0 ? TouchPhase.Began : i > steps ? TouchPhase.Ended : TouchPhase.Moved;
 
     /// <summary>The text screen: active UI texts, images' sprites, buttons and panels, the living troops,
-    /// the camera.</summary>
+    /// the camera; in the climbing game the man, the map items and the confetti.</summary>
     public static string Screen()
     {
         var text = new StringBuilder("--- screen ---\n");
@@ -93,6 +101,17 @@ public static class Player
             var c = troop.GetComponent<TroopController>();
             text.AppendLine($"troop {troop.name} {troop.team} health {c.Health}/{c.startHealth} at {troop.transform.position}");
         }
+        foreach (var man in Object.FindObjectsOfType<ZennorexTools.Num.GameMan>())
+            text.AppendLine($"man at {(Vector2)man.pot.transform.position} {(man.onGround ? "on the ground" : "in the air")} hammer at {man.hammer.localPosition}");
+        foreach (var windmill in Object.FindObjectsOfType<FengChe_mapitem>())
+        {
+            var arm = windmill.transform.rotation * Vector3.right;
+            text.AppendLine($"windmill {windmill.name} angle {(Math.Atan2(arm.y, arm.x) * 180 / Math.PI).ToString("F0", CultureInfo.InvariantCulture)}");
+        }
+        foreach (var platform in Object.FindObjectsOfType<MonoBehaviour>().Where(b => b is Force_mapitem || b is Move_mapitem))
+            text.AppendLine($"platform {platform.name} at {(Vector2)platform.transform.position}");
+        foreach (var confetti in Object.FindObjectsOfType<WinEffectWindow>())
+            text.AppendLine($"confetti {confetti.GetComponentsInChildren<UITexture>().Length}");
         var camera = UnityEngine.Camera.main;
         if (camera != null)
             text.AppendLine($"camera at {camera.transform.position} fov {camera.fieldOfView.ToString("F1", CultureInfo.InvariantCulture)}");
@@ -122,6 +141,7 @@ public static class Player
             switch (actions[i])
             {
                 case "click": Click(actions[++i]); break;
+                case "move": Move(Arg(1), Arg(2)); i += 2; break;
                 case "tap": Tap(Arg(1), Arg(2)); i += 2; break;
                 case "drag": Drag(Arg(1), Arg(2), Arg(3), Arg(4)); i += 4; break;
                 case "pinch": Pinch(Arg(1), Arg(2), Arg(3), Arg(4), Arg(5)); i += 5; break;

@@ -3,7 +3,7 @@ using System.Linq;
 
 public static class Program
 {
-    static readonly string[] SceneNames = { "Menu", "Game", "Climb" };
+    static readonly string[] SceneNames = { "Menu", "Game", "Climb", "Demo" };
 
     public static void Main(string[] args)
     {

@@ -15,7 +15,7 @@ using ZennorexTools.Num;
 
 public static class Scenes
 {
-    /// <summary>The project's layers, the three scene builders and the prefabs under Resources.</summary>
+    /// <summary>The project's layers, the four scene builders and the prefabs under Resources.</summary>
     public static void Register()
     {
         LayerMask.Define(8, "Troop");
@@ -24,6 +24,7 @@ public static class Scenes
         Engine.scenes["Menu"] = Menu;
         Engine.scenes["Game"] = Game;
         Engine.scenes["Climb"] = Climb;
+        Engine.scenes["Demo"] = Demo;
         Engine.Load(Prefabs);
     }
 
@@ -193,7 +194,7 @@ public static class Scenes
         Make("AppMain").AddComponent<AppMain>();
 
         var man = Make("Man").AddComponent<GameMan>();
-        var pot = Make("Pot", man.transform, new Vector3(0, 3, 0));
+        var pot = Make("Pot", man.transform, new Vector3(0, -0.5f, 0));
         pot.tag = "man";
         man.pot = pot.AddComponent<Rigidbody2D>();
         pot.AddComponent<BoxCollider2D>();
@@ -202,8 +203,8 @@ public static class Scenes
         var gamePlay = Make("GamePlay", canvas, ui: true).AddComponent<GamePlay>();
         gamePlay.man = man;
 
-        Box("Ground", new Vector3(0, -0.5f, 0), new Vector2(40, 1), false).layer = LayerMask.NameToLayer("ground");
-        Box("AirFail", new Vector3(0, 1.5f, 0), new Vector2(4, 1), true).AddComponent<AirFail>();
+        Box("Ground", new Vector3(0, -1.5f, 0), new Vector2(40, 1), false).layer = LayerMask.NameToLayer("ground");
+        Box("AirFail", new Vector3(-6, 2, 0), new Vector2(4, 1), true).AddComponent<AirFail>();
         var finish = Box("FinishLevel", new Vector3(0, 20, 0), new Vector2(4, 2), true).AddComponent<FinishLevel>();
         finish.caseAnimator = Make("Case", finish.transform).AddComponent<Animator>();
         Box("FinishLine", new Vector3(0, 30, 0), new Vector2(40, 1), true).layer = LayerMask.NameToLayer("finishLine");
@@ -216,6 +217,13 @@ public static class Scenes
         Click("HammerButton", canvas, gamePlay.ChuiziReset);
         Click("RestartButton", canvas, gamePlay.GameRestart);
         Click("ExitButton", canvas, () => gamePlay.ExitGame());
+    }
+
+    /// <summary>The library's demo scene.</summary>
+    static void Demo()
+    {
+        Make("FileDemo").AddComponent<FileDemo.FileDemo>();
+        Make("PlayerPrefsDemo").AddComponent<PlayerPrefsDemo>();
     }
 
     static GameObject Box(string name, Vector3 position, Vector2 size, bool trigger)

@@ -288,13 +288,13 @@ public class BattleTests
     {
         Play.New("Game");
         Player.Wait(1);
-        Player.Click("UnlockButton");
+        Player.Click("12/UnlockButton");
         var cards = TroopManager.instance.datas;
-        Assert.False(cards[6].troopUnlocker.gameObject.activeSelf);
-        Assert.True(cards[7].troopUnlocker.gameObject.activeSelf);
-        Assert.True(PlayerPrefs.GetBool(TroopUnlocker.GetKey(1, 6)));
+        Assert.False(cards[12].troopUnlocker.gameObject.activeSelf);
+        Assert.True(cards[6].troopUnlocker.gameObject.activeSelf);
+        Assert.True(PlayerPrefs.GetBool(TroopUnlocker.GetKey(1, 12)));
         PlaceAndFight("1", 1);
-        Assert.False(PlayerPrefs.GetBool(TroopUnlocker.GetKey(1, 6)));
+        Assert.False(PlayerPrefs.GetBool(TroopUnlocker.GetKey(1, 12)));
     }
 
     [Fact]

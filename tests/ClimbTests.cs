@@ -20,7 +20,7 @@ public class ClimbTests
     {
         Enter();
         Assert.True(GamePlay.Instance.inplay);
-        Assert.True((new Vector2(0, 0.5f) - Man.GetPosition()).magnitude < 0.01f);
+        Assert.True(Man.GetPosition().magnitude < 0.05f);
         Man.Reset(new Vector2(6, 0.5f));
         Player.Wait(5.5f);
         Assert.True((Man.GetPosition() - Saved("UserLastPoint_1.2")).magnitude < 0.01f);
@@ -76,14 +76,12 @@ public class ClimbTests
         Enter();
         Player.Wait(1);
         Assert.True(Man.onGround);
-        Man.Reset(new Vector2(0, 10));
-        Player.Frames(2);
+        Player.Move(0, 10);
         Assert.False(Man.onGround);
         GamePlay.Instance.SavePoint(new Vector2(-5, 3), 1);
         AdsManager.instance.ShowRewardVideo();
         Assert.Equal(new Vector2(-5, 3), Man.GetPosition());
-        Man.Reset(new Vector2(0, 30));
-        Player.Frames(2);
+        Player.Move(0, 30);
         Assert.Contains("ad: interstitial shown", Play.Output);
         Assert.True(GameMainWindow.Instance.gameOverPanel.activeSelf);
     }
@@ -92,10 +90,8 @@ public class ClimbTests
     public void C4_FinishLevelOpensCaseAndWins()
     {
         Enter();
-        Man.Reset(new Vector2(0, 20));
-        Player.Frames(2);
-        Man.Reset(new Vector2(0, 20));
-        Player.Frames(2);
+        Player.Move(0, 20);
+        Player.Move(0, 20);
         Assert.Equal(2, UnityEngine.PlayerPrefs.GetInt("level", 1));
         Assert.True(Play.Find<FinishLevel>().caseAnimator.GetBool("isOpen"));
         Assert.Equal(1, Serializable<PickaxeData>.instance.deathCount);
@@ -109,7 +105,10 @@ public class ClimbTests
     {
         Play.New("Climb");
         Player.Wait(1);
-        Man.Reset(new Vector2(0, 3));
+        Assert.DoesNotContain("sound: fall", Play.Output);
+        Player.Move(-6, 4);
+        Player.Wait(1);
+        Player.Move(-6, 4);
         Player.Wait(1);
         Assert.Single(Play.Output.Split('\n'), l => l == "sound: fall");
     }

@@ -64,11 +64,10 @@ public class SharedTests
     [Fact]
     public void S3_FileDemoOpensBothFiles()
     {
-        Play.New("Menu");
-        System.IO.File.WriteAllText(Path.Combine(Play.Dir, "DataDemo.json"), "{\"gold\":5}");
-        System.IO.File.WriteAllText(Path.Combine(Play.Dir, "anotherData.json"), "{\"gold\":7}");
-        new GameObject("FileDemo").AddComponent<FileDemo.FileDemo>();
-        Player.Frames(1);
+        var dir = Directory.CreateTempSubdirectory("game-test").FullName;
+        System.IO.File.WriteAllText(Path.Combine(dir, "DataDemo.json"), "{\"gold\":5}");
+        System.IO.File.WriteAllText(Path.Combine(dir, "anotherData.json"), "{\"gold\":7}");
+        Play.New("Demo", dir);
         Assert.EndsWith("5\n7\n", Play.Output.Replace("\r", ""));
     }
 }

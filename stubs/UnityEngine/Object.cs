@@ -67,7 +67,16 @@ namespace UnityEngine
             Engine.RefreshTree(this);
         }
 
-        public static GameObject Find(string name) => Engine.Scene().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+        /// <summary>The first active object of that name; a name with '/' is a path up through its parents
+        /// ("Card/UnlockButton"), from a root object when it starts with '/'.</summary>
+        public static GameObject Find(string name) => Engine.Scene().FirstOrDefault(g => g.activeInHierarchy && At(g.transform, name));
+
+        static bool At(Transform t, string path)
+        {
+            int cut = path.LastIndexOf('/');
+            if (t == null || t.name != path.Substring(cut + 1)) return false;
+            return cut < 0 || (cut == 0 ? t.parent == null : At(t.parent, path.Substring(0, cut)));
+        }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
