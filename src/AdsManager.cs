@@ -74,6 +74,10 @@ public class AdsManager : MonoBehaviour
 	/// Callback witll reawrded user when rewarded Ads's been completed.
 	/// </summary>
 	private System.Action onCompleteViedeoReward;
+	/// <summary>
+	/// Reward type of the last requested video, requested again when it closes.
+	/// </summary>
+	private RewardType rewardedVideoType;
 
 	[Header("Ads setting")]
 
@@ -199,11 +203,12 @@ public class AdsManager : MonoBehaviour
 	public void RequestBanner()
 	{
 		Debug.LogError("My Game Ads: Banner is REQUEST");
-		string _adsBannerId = androidAdsBannerId;
+		string _adsBannerId = Application.platform == RuntimePlatform.IPhonePlayer ? iosAdsIdBannerId : androidAdsBannerId;
         
 		// While a banner is loaded, no second BannerView is created; the flag is reset only by the
-		// fail and close handlers.
+		// fail and close handlers. A banner still loading or closed is destroyed before its successor.
 		if(!isBannerLoaded) {
+			if(bannerView != null) bannerView.Destroy();
 			bannerView = new BannerView(_adsBannerId, AdSize.Banner, AdPosition.Bottom);
 			bannerView.OnAdLoaded += onBannerLoaded;
 			bannerView.OnAdClosed += onBannerClosed;
@@ -217,7 +222,7 @@ public class AdsManager : MonoBehaviour
 	/// </summary>
 	public void RequestBanner(AdPosition adsPosition)
 	{
-		string _adsBannerId = androidAdsBannerId;
+		string _adsBannerId = Application.platform == RuntimePlatform.IPhonePlayer ? iosAdsIdBannerId : androidAdsBannerId;
 		Ads val;
 		// Awake seeds all seven positions, so val is non-null for any of these AdPosition values.
 		loadedBanner.TryGetValue(adsPosition, out val);
@@ -328,15 +333,14 @@ public class AdsManager : MonoBehaviour
         /// </summary>
 		Debug.LogError("My Game Ads: Banner is loaded SUCCES");
 
-		// Only the hidden path sets isBannerLoaded, so ShowBanner() and HideBanner() without a
-		// position act only on a banner that loaded hidden.
+		// Either way the banner is loaded, so ShowBanner() and HideBanner() without a position act on it.
 		if(isBannerShowAtLoaded) {
 			bannerView.Show();
 		}
 		else {
 			bannerView.Hide();
-			isBannerLoaded = true;
 		}
+		isBannerLoaded = true;
 	}
 	/// <summary>
 	/// Closing banner handler.
@@ -399,13 +403,15 @@ public class AdsManager : MonoBehaviour
 	public void RequestInterstitial()
 	{
 		Debug.LogError("My Game Ads: Interstitial is REQUEST");
-		string _adsInterstitialId = androidAdsInterstitialId;
+		string _adsInterstitialId = Application.platform == RuntimePlatform.IPhonePlayer ? iosAdsInterstitialId : androidAdsInterstitialId;
 
         /// <summary>
         /// Currently, interstitial is not loaded.
         /// </summary>
 		if(!isInterstitialLoad) {
-			// A new InterstitialAd is built per request, since each one is shown at most once.
+			// A new InterstitialAd is built per request, since each one is shown at most once; the old
+			// one is released first.
+			if(interstitial != null) interstitial.Destroy();
 			interstitial = new InterstitialAd(_adsInterstitialId);
 
 			AdRequest request = new AdRequest.Builder().Build();
@@ -485,14 +491,15 @@ public class AdsManager : MonoBehaviour
 		string _adsVideoRewardId = "unused";
 		// Unsupported types keep the "unused" id and still go on to request.
 		if(rewardedType == RewardType.COINS) {
-			_adsVideoRewardId = androidAdsVideoRewardCoinsId;
+			_adsVideoRewardId = Application.platform == RuntimePlatform.IPhonePlayer ? iosAdsAdsVideoRewardCoinsId : androidAdsVideoRewardCoinsId;
 		}
 		else if(rewardedType == RewardType.EXTRA_LIVES) {
-			_adsVideoRewardId = androidAdsVideoRewardExtraLivesId;
+			_adsVideoRewardId = Application.platform == RuntimePlatform.IPhonePlayer ? iosAdsAdsVideoRewardExtraLivesId : androidAdsVideoRewardExtraLivesId;
 		}
 		else {
 			Debug.LogError("My Game Ads: VIDEO This type of Ads isn't supported");
 		}
+		rewardBasedVideo = RewardBasedVideoAd.Instance;
 		// The video singleton holds one ad at a time, so an already loaded video is kept whatever
 		// reward type is asked for.
 		if(RewardBasedVideoAd.Instance.IsLoaded()) {
@@ -502,7 +509,6 @@ public class AdsManager : MonoBehaviour
             return;
 		}
 
-		rewardBasedVideo = RewardBasedVideoAd.Instance;
 		AdRequest request = new AdRequest.Builder().Build();
 		/// <summary>
 		/// Adding event handler methods once.
@@ -521,6 +527,7 @@ public class AdsManager : MonoBehaviour
         }
 
         Debug.LogError("My Game Ads: VIDEO rewarded id = "+_adsVideoRewardId+" REQEUST");
+		rewardedVideoType = rewardedType;
 		rewardBasedVideo.LoadAd(request, _adsVideoRewardId);
 	}
 
@@ -533,8 +540,7 @@ public class AdsManager : MonoBehaviour
 		/// Video show to user, callback will be call if user wathch all Ads
 		/// </summary>
 		if(rewardBasedVideo.IsLoaded()) {
-			// A null argument leaves the previous callback in place, so an earlier callback can
-			// run again on the next reward.
+			// A null argument leaves the previous callback in place until a reward has used it.
 			if(onRewardAction != null) {
 				onCompleteViedeoReward = onRewardAction;
 			}
@@ -554,8 +560,9 @@ public class AdsManager : MonoBehaviour
         /// Triggers callback
         /// </summary>
 		if(onCompleteViedeoReward != null) {
-			// The callback runs before the UnityEvent listeners.
+			// The callback runs once, before the UnityEvent listeners.
 			onCompleteViedeoReward();
+			onCompleteViedeoReward = null;
 		}
         /// <summary>
         /// Triggers event.
@@ -631,7 +638,7 @@ public class AdsManager : MonoBehaviour
         /// <summary>
         /// Request new video ads
         /// </summary>
-		RequestRewardBasedVideo(RewardType.COINS);
+		RequestRewardBasedVideo(rewardedVideoType);
         /// <summary>
         /// Tirggers event.
         /// </summary>

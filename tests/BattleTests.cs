@@ -366,5 +366,14 @@ public class BattleTests
         Assert.Equal(1, rewarded);
         Player.Frames(2);
         Assert.True(ads.IsRewardedVideoAvaiable);
+        // A banner shown at load is one banner, and it can be hidden and shown again.
+        ads.isBannerShowAtLoaded = true;
+        ads.RequestBanner();
+        ads.RequestBanner();
+        Player.Frames(2);
+        Assert.Single(Play.Output.Split('\n'), l => l == "My Game Ads: Banner is loaded SUCCES");
+        ads.HideBanner();
+        ads.ShowBanner();
+        Assert.Equal(2, Play.Output.Split('\n').Count(l => l == "ad: banner shown at Bottom"));
     }
 }
