@@ -36,10 +36,10 @@ public class Arrow : MonoBehaviour {
         this.owner = owner;
         this.target = target;
 
-        // Both colours follow the target's team, not the owner's.
-        var mat = target.troopData.team == TroopData.Team.Player ? GameConfig.instance.renderData.playerMat : GameConfig.instance.renderData.enemyMat;
+        // Both colours follow the owner's team, the side that shot the arrow.
+        var mat = owner.troopData.team == TroopData.Team.Player ? GameConfig.instance.renderData.playerMat : GameConfig.instance.renderData.enemyMat;
 
-        var arrowMat = target.troopData.team == TroopData.Team.Player ? GameConfig.instance.renderData.playerArrowTrailMat : GameConfig.instance.renderData.enemyArrowTrailtMat;
+        var arrowMat = owner.troopData.team == TroopData.Team.Player ? GameConfig.instance.renderData.playerArrowTrailMat : GameConfig.instance.renderData.enemyArrowTrailtMat;
 
         trailRenderer.material = arrowMat;
 

@@ -55,7 +55,7 @@ public class PlaceTroopData : Singleton<PlaceTroopData>
         }
         RaycastHit hit;
         Ray ray = Camera.ScreenPointToRay(Input.mousePosition.set(nearClip: Camera.main.nearClipPlane));
-        if (Physics.Raycast(ray, out hit, mask))
+        if (Physics.Raycast(ray, out hit, Mathf.Infinity, mask))
         {
             if (hit.collider.gameObject.layer == LayerMask.NameToLayer("UI"))
             {

@@ -82,8 +82,7 @@ public class SelectTroopData : MonoBehaviour
     }
     void OnDisable() 
     {
-        // Disabling any card clears the current selection, even when a different card was the one
-        // selected.
-        currentTroop = null;
+        // Disabling the selected card clears the current selection.
+        if (currentTroop == this) currentTroop = null;
     }
 }

@@ -50,9 +50,8 @@ public class TurnBase : Singleton<TurnBase>
 
     public void UnRegister(TroopController controller)
     {
-        // UnRegister removes from the list opposite to the troop's own team, so a player troop is
-        // looked for in enemies and an enemy troop in player.
-        List<TroopController> list = controller.troopData.team == TroopData.Team.Player ? enemies : player;
+        // UnRegister removes the troop from its own team's list.
+        List<TroopController> list = controller.troopData.team == TroopData.Team.Player ? player : enemies;
 
         for (int i = 0; i < list.Count; i++)
         {

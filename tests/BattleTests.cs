@@ -166,6 +166,9 @@ public class BattleTests
             Play.TapGround(x, -2);
         }
         var enemies = TurnBase.instance.enemies.ToList();
+        var arrow = Pool.GetPool<Arrow>(PoolList.Arrow);
+        arrow.Shoot(TurnBase.instance.player[0], TurnBase.instance.player[0].transform, enemies[0]);
+        Assert.Same(GameConfig.instance.renderData.playerArrowTrailMat, arrow.trailRenderer.material);
         Player.Click("BattleButton");
         Player.Wait(20);
         foreach (var sound in new[] { "Bow", "Electric", "Spear", "Claw" }) Assert.Contains("sound: " + sound, Play.Output);

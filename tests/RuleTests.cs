@@ -139,6 +139,7 @@ public class RuleTests
         Player.Wait(5);
         Assert.Equal(-1, enemy.troopData.aI.transform.position.y, 3);
         Assert.False(enemy.troopData.aI.gameObject.activeSelf);
+        Assert.DoesNotContain(enemy, TurnBase.instance.enemies);
     }
 
     [Fact]

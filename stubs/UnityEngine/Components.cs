@@ -143,14 +143,14 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity);
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity, ~0);
 
-        /// <summary>The nearest active box the ray enters within maxDistance (boxes are axis-aligned).</summary>
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        /// <summary>The nearest active box on a layer of layerMask that the ray enters within maxDistance (boxes are axis-aligned).</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit { distance = maxDistance };
             bool found = false;
-            foreach (var box in Engine.Scene().SelectMany(g => g.components).OfType<BoxCollider>().Where(b => b.enabled))
+            foreach (var box in Engine.Scene().SelectMany(g => g.components).OfType<BoxCollider>().Where(b => b.enabled && (layerMask & 1 << b.gameObject.layer) != 0))
             {
                 var t = box.transform;
                 var c = t.TransformPoint(box.center);
