@@ -83,8 +83,10 @@ public class GamePlay : MonoBehaviour
     private void OnApplicationPause(bool pause)
     {
         if (!inplay) return;
-        // Setting the counter to the threshold makes the next Update save the position at once.
+        // Setting the counter to the threshold makes the next Update save the position at once; a
+        // pause saves it now, with the time played up to it.
         _sat = _autoSaveTime;
+        if (pause) HandleAutoSave();
         if (!pause)
         {
             // On resume the mark is moved to now, so time spent paused is left out of the play
@@ -96,7 +98,9 @@ public class GamePlay : MonoBehaviour
     private void OnApplicationQuit()
     {
         if (!inplay) return;
+        // No Update runs after quitting, so the position and play time are saved here.
         _sat = _autoSaveTime;
+        HandleAutoSave();
     }
 
 
@@ -145,7 +149,8 @@ public class GamePlay : MonoBehaviour
         {
             CodePlayerPrefs.SetBool("UserOldLastTime_1.2", true);
         }
-        Vector2 sp = Vector2.zero;
+        // The man goes back to his last auto-saved point, else to the save point.
+        Vector2 sp = StringTools.StringToVec2(CodePlayerPrefs.GetString("UserLastPoint_1.2", StringTools.Vec2ToString(GetSavePoint())));
         man.Reset(sp);
 
         // The play time resumes from the saved total, and the mark starts now so the time between

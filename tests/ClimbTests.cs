@@ -37,6 +37,11 @@ public class ClimbTests
         Engine.Pause(true);
         Player.Frames(1);
         Assert.True(CodePlayerPrefs.HasKey("UserLastPoint_1.2"));
+        // The next run puts the man back at his last saved point.
+        var last = Saved("UserLastPoint_1.2");
+        Play.New("Climb", Play.Dir);
+        Player.Click("PlayButton");
+        Assert.True((last - Man.GetPosition()).magnitude < 0.05f);
     }
 
     [Fact]
