@@ -9,8 +9,7 @@ public class Swordmen : AI
     /// </summary>
     override public bool Search(TroopController finder, TroopController selector, TroopController toCompare)
     {
-        bool result = Vector3.Distance(selector.transform.position, finder.transform.position) > Vector3.Distance(toCompare.transform.position, finder.transform.position);
-        return result;
+        return Vector3.Distance(selector.transform.position, finder.transform.position) > Vector3.Distance(toCompare.transform.position, finder.transform.position);
     }
 
     /// <summary>

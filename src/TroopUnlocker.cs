@@ -16,13 +16,11 @@ public class TroopUnlocker : MonoBehaviour
     /// </summary>
     public static string GetKey(int level, int troopId)
     {
-        var key = EaString.format("TroopUnlocked [{0}][{1}]", level, troopId);
-        return key;
+        return EaString.format("TroopUnlocked [{0}][{1}]", level, troopId);
     }
     public bool IsTroopUnlocked()
     {
-        var key = GetKey(level, troopId);
-        return PlayerPrefs.GetBool(key);
+        return PlayerPrefs.GetBool(GetKey(level, troopId));
     }
     public void FreeUnlockTroop()
     {

@@ -123,8 +123,7 @@ public class UI : Singleton<UI>
 
     public void LoadButtonState()
     {
-        bool lo = Map.instance.locked.activeInHierarchy;
-        rewardTroopBtn.interactable = rewardMoneyBtn.interactable = !lo && Monetization.isRewardVideoAvaiable;
+        rewardTroopBtn.interactable = rewardMoneyBtn.interactable = !Map.instance.locked.activeInHierarchy && Monetization.isRewardVideoAvaiable;
     }
 
     private void LoadLevelState()
