@@ -76,7 +76,7 @@ public class PlaceTroopData : Singleton<PlaceTroopData>
                 }
                 else if (SelectTroopData.currentTroop)
                 {
-                    UI.instance.AddTroop(SelectTroopData.currentTroop.Troop.data, () => AdTroop(hit.point));
+                    UI.instance.AddTroop(SelectTroopData.currentTroop.Troop.data, () => AddTroop(hit.point));
                 }
             }
         }
@@ -111,7 +111,7 @@ public class PlaceTroopData : Singleton<PlaceTroopData>
         Destroy(troop.gameObject);
     }
 
-    private void AdTroop(Vector3 position)
+    private void AddTroop(Vector3 position)
     {
         // The new troop is spawned at the tapped point, set to the player team, and the roster is
         // rebuilt to include it.
