@@ -89,15 +89,15 @@ public class CameraController : MonoBehaviour
                     minPos.position.x < startLeft.x ? true : false;
                     // The square root of a square is just the absolute x delta. For example, 30 px
                     // at zoomSpeed 2 over 0.016 s changes the field of view by about 0.96.
-                    var minLeft = Mathf.Sqrt(Mathf.Pow(minPos.position.x - startLeft.x, 2));
+                    var leftDelta = Mathf.Sqrt(Mathf.Pow(minPos.position.x - startLeft.x, 2));
                     if (value == false)
                     {
-                        eventCamera.fieldOfView = Mathf.Clamp(eventCamera.fieldOfView + minLeft * zoomSpeed * Time.deltaTime,
+                        eventCamera.fieldOfView = Mathf.Clamp(eventCamera.fieldOfView + leftDelta * zoomSpeed * Time.deltaTime,
                         minFiewOfView, baseFiewOfView);
                     }
                     else if (value == true)
                     {
-                        eventCamera.fieldOfView = Mathf.Clamp(eventCamera.fieldOfView - minLeft * zoomSpeed * Time.deltaTime,
+                        eventCamera.fieldOfView = Mathf.Clamp(eventCamera.fieldOfView - leftDelta * zoomSpeed * Time.deltaTime,
                         minFiewOfView, baseFiewOfView);
                     }
                     // Measures from the previous frame, so zoom depends on per-frame motion, not
@@ -120,15 +120,15 @@ public class CameraController : MonoBehaviour
                     // (further right) zooms in.
                     var value = maxPos.position.x == startRight.x ? (bool?)null :
                     maxPos.position.x > startRight.x ? true : false;
-                    var minRight = Mathf.Sqrt(Mathf.Pow(maxPos.position.x - startRight.x, 2));
+                    var rightDelta = Mathf.Sqrt(Mathf.Pow(maxPos.position.x - startRight.x, 2));
                     if (value == false)
                     {
-                        eventCamera.fieldOfView = Mathf.Clamp(eventCamera.fieldOfView + minRight * zoomSpeed * Time.deltaTime,
+                        eventCamera.fieldOfView = Mathf.Clamp(eventCamera.fieldOfView + rightDelta * zoomSpeed * Time.deltaTime,
                         minFiewOfView, baseFiewOfView);
                     }
                     else if (value == true)
                     {
-                        eventCamera.fieldOfView = Mathf.Clamp(eventCamera.fieldOfView - minRight * zoomSpeed * Time.deltaTime,
+                        eventCamera.fieldOfView = Mathf.Clamp(eventCamera.fieldOfView - rightDelta * zoomSpeed * Time.deltaTime,
                         minFiewOfView, baseFiewOfView);
                     }
                     startRight = maxPos.position;
@@ -157,15 +157,15 @@ public class CameraController : MonoBehaviour
                     if(EventSystem.current.IsPointerOverGameObject() || EventSystem.current.IsPointerOverGameObject(touch.fingerId)) break;
                     // Absolute x and y deltas. Their signs are restored below from the direction
                     // of the drag.
-                    var min = new Vector2(Mathf.Sqrt(Mathf.Pow(touch.position.x - startMove.x, 2)),
+                    var delta = new Vector2(Mathf.Sqrt(Mathf.Pow(touch.position.x - startMove.x, 2)),
                     Mathf.Sqrt(Mathf.Pow(touch.position.y - startMove.y, 2)));
 
                     // Screen y drives world x and screen x drives inverted world z, to match how
                     // the camera faces the map.
                     eventCamera.transform.localPosition += new Vector3(touch.position.y == startMove.y ? 0 :
-                    touch.position.y < startMove.y ? -min.y : min.y, 0,
+                    touch.position.y < startMove.y ? -delta.y : delta.y, 0,
                     touch.position.x == startMove.x ? 0 :
-                    touch.position.x < startMove.x ? min.x : -min.x) * Time.deltaTime * moveSpeed;
+                    touch.position.x < startMove.x ? delta.x : -delta.x) * Time.deltaTime * moveSpeed;
                     // Clamps only x and z; height is left as it is.
                     eventCamera.transform.localPosition = new Vector3(
                         Mathf.Clamp(eventCamera.transform.localPosition.x, cameraMinPos.x, cameraMaxPos.x),
