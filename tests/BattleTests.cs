@@ -6,7 +6,7 @@ using Xunit;
 using ZALVALIX;
 using PlayerPrefs = ZALVALIX.PlayerPrefs;
 
-/// <summary>The battle game's jobs, B1 to B21, started where the user starts them.</summary>
+/// <summary>What the battle game does, started where the user starts it.</summary>
 public class BattleTests
 {
     static string Gold => UI.instance.moneyDisplayer.text;
@@ -20,7 +20,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B1_CardListCheapestFirstAndSelected()
+    public void CardListCheapestFirstAndSelected()
     {
         Play.New("Game");
         var cards = TroopManager.instance.datas;
@@ -34,7 +34,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B2_SelectCardShowsItsStats()
+    public void SelectCardShowsItsStats()
     {
         Play.New("Game");
         Player.Click("3");
@@ -47,7 +47,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B3_PriceFromPerUnitPricesRoundedToTen()
+    public void PriceFromPerUnitPricesRoundedToTen()
     {
         Play.New("Game");
         // Swordmen: 10 × 2 × (1 × 1) + 100 × 0.5 + 1.5 × 5 + 2 × 10 = 97.5, rounded to 100.
@@ -56,7 +56,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B4_PlaceTroopsUntilGoldRunsOut()
+    public void PlaceTroopsUntilGoldRunsOut()
     {
         Play.New("Game");
         Player.Click("1");
@@ -74,7 +74,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B5_TapPlacedTroopRemovesAndRefunds()
+    public void TapPlacedTroopRemovesAndRefunds()
     {
         Play.New("Game");
         Player.Click("1");
@@ -88,7 +88,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B6_ClearAllTroopsRefundsEveryOne()
+    public void ClearAllTroopsRefundsEveryOne()
     {
         Play.New("Game");
         Player.Click("1");
@@ -103,7 +103,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B7_EraserButtonSwitchesSprite()
+    public void EraserButtonSwitchesSprite()
     {
         Play.New("Game");
         Assert.Equal("Paint", Map.instance.eraserRender.sprite.name);
@@ -114,7 +114,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B8_LevelEnemiesOnGridFacingThePlayer()
+    public void LevelEnemiesOnGridFacingThePlayer()
     {
         Play.New("Game");
         var enemies = TurnBase.instance.enemies;
@@ -135,7 +135,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B9_StartBattleTargetsNearestAndResetsBonuses()
+    public void StartBattleTargetsNearestAndResetsBonuses()
     {
         Play.New("Game");
         Assert.False(TurnBase.instance.battleBtn.interactable);
@@ -156,7 +156,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B10_BattleOfEveryKind()
+    public void BattleOfEveryKind()
     {
         Play.New("Game");
         UI.instance.OnPurchaseGoldComplete(new UnityEngine.Purchasing.Product());
@@ -178,7 +178,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B11_EndOfBattleVictoryOnceAndUnlock()
+    public void EndOfBattleVictoryOnceAndUnlock()
     {
         Play.New("Game");
         PlaceAndFight("1", 4);
@@ -192,7 +192,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B11_EndOfBattleDefeat()
+    public void EndOfBattleDefeat()
     {
         Play.New("Game");
         PlaceAndFight("0", 1);
@@ -204,7 +204,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B12_LevelNavigation()
+    public void LevelNavigation()
     {
         Play.New("Game");
         Assert.False(UI.instance.prevLevelBtn.activeSelf);
@@ -225,7 +225,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B13_GameSpeedCycles()
+    public void GameSpeedCycles()
     {
         Play.New("Game");
         Assert.Equal("1X", UI.instance.gameSpeedDisplayer.text);
@@ -239,7 +239,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B14_SoundAndMusicToggles()
+    public void SoundAndMusicToggles()
     {
         Play.New("Game");
         Player.Click("SoundButton");
@@ -254,7 +254,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B15_FreeGoldAndUnitsKeptUntilBattle()
+    public void FreeGoldAndUnitsKeptUntilBattle()
     {
         Play.New("Game");
         Player.Wait(1);
@@ -275,7 +275,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B16_BoughtGoldAndUnits()
+    public void BoughtGoldAndUnits()
     {
         Play.New("Game");
         Player.Click("BuyGoldButton");
@@ -287,7 +287,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B17_UnlockTroopForThisLevel()
+    public void UnlockTroopForThisLevel()
     {
         Play.New("Game");
         Player.Wait(1);
@@ -301,7 +301,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B18_HomeAndScenes()
+    public void HomeAndScenes()
     {
         Play.New("Menu");
         Assert.Contains("sound: BackgroundMusic", Play.Output);
@@ -318,7 +318,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B19_CameraPansAndZoomsWithinBounds()
+    public void CameraPansAndZoomsWithinBounds()
     {
         Play.New("Game");
         var camera = Camera.main;
@@ -333,7 +333,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B20_ProgressComesBackOnTheNextRun()
+    public void ProgressComesBackOnTheNextRun()
     {
         Play.New("Game");
         Player.Click("SpeedButton");
@@ -347,7 +347,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B21_AdsBannersInterstitialsAndRewards()
+    public void AdsBannersInterstitialsAndRewards()
     {
         Play.New("Game");
         var ads = AdsManager.instance;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using ZALVALIX;
 
-/// <summary>The climbing game's jobs, C1 to C6.</summary>
+/// <summary>What the climbing game does, started where the user starts it.</summary>
 public class ClimbTests
 {
     static ZennorexTools.Num.GameMan Man => GamePlay.Instance.man;
@@ -16,7 +16,7 @@ public class ClimbTests
     }
 
     [Fact]
-    public void C1_EnterAutoSaveSavePointsAndReset()
+    public void EnterAutoSaveSavePointsAndReset()
     {
         Enter();
         Assert.True(GamePlay.Instance.inplay);
@@ -45,7 +45,7 @@ public class ClimbTests
     }
 
     [Fact]
-    public void C2_WinRestartAndExit()
+    public void WinRestartAndExit()
     {
         Enter();
         Player.Wait(5.5f);
@@ -76,7 +76,7 @@ public class ClimbTests
     }
 
     [Fact]
-    public void C3_PotManGroundFinishLineAndRewardedReset()
+    public void PotManGroundFinishLineAndRewardedReset()
     {
         Enter();
         Player.Wait(1);
@@ -92,7 +92,7 @@ public class ClimbTests
     }
 
     [Fact]
-    public void C4_FinishLevelOpensCaseAndWins()
+    public void FinishLevelOpensCaseAndWins()
     {
         Enter();
         Player.Move(0, 20);
@@ -106,7 +106,7 @@ public class ClimbTests
     }
 
     [Fact]
-    public void C5_FallSoundOnce()
+    public void FallSoundOnce()
     {
         Play.New("Climb");
         Player.Wait(1);
@@ -119,7 +119,7 @@ public class ClimbTests
     }
 
     [Fact]
-    public void C6_MapItemsMove()
+    public void MapItemsMove()
     {
         Play.New("Climb");
         var windmill = GameObject.Find("Windmill").transform;

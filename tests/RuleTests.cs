@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using ZALVALIX;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the games rest on.</summary>
 public class RuleTests
 {
     static TroopController PlaceSwordman(float x, float z)

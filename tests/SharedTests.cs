@@ -3,11 +3,11 @@ using UnityEngine;
 using Xunit;
 using ZALVALIX;
 
-/// <summary>The shared pieces' jobs, S1 to S3.</summary>
+/// <summary>What the shared pieces do.</summary>
 public class SharedTests
 {
     [Fact]
-    public void S1_EasingsRunFromBToBPlusC()
+    public void EasingsRunFromBToBPlusC()
     {
         Easings[] curves = { new BackEaseIn(), new BackEaseOut(), new BackEaseInOut(), new BackEaseOutIn(), new ExponentialEaseIn(),
             new ExponentialEaseOut(), new ExponentialEaseOutIn(), new ElasticEaseOutIn(), new LinearEaseNone(), new QuadraticEaseOut() };
@@ -22,7 +22,7 @@ public class SharedTests
     }
 
     [Fact]
-    public void S1_FluentTweensDelaySkipChainPause()
+    public void FluentTweensDelaySkipChainPause()
     {
         Play.New("Climb");
         var target = new GameObject("Target");
@@ -46,7 +46,7 @@ public class SharedTests
     }
 
     [Fact]
-    public void S2_HitEffectsFadePitchAndSpin()
+    public void HitEffectsFadePitchAndSpin()
     {
         Play.New("Game");
         var hit = Pool.GetPool<Transform>(PoolList.Hit);
@@ -62,7 +62,7 @@ public class SharedTests
     }
 
     [Fact]
-    public void S3_FileDemoOpensBothFiles()
+    public void FileDemoOpensBothFiles()
     {
         var dir = Directory.CreateTempSubdirectory("game-test").FullName;
         System.IO.File.WriteAllText(Path.Combine(dir, "DataDemo.json"), "{\"gold\":5}");
